@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Handler type for duck alerts. Data arrives in DuckAlertEventArgs.
+/// </summary>
+public delegate void DuckAlertEventHandler (object sender, DuckAlertEventArgs e);

@@ -1,0 +1,20 @@
+#if (UNITY_IOS || UNITY_ANDROID)
+
+namespace GoogleMobileAds.Common
+{
+    internal interface IAdListener
+    {
+        void FireAdLoaded();
+
+        void FireAdFailedToLoad(string message);
+
+        void FireAdOpened();
+
+        void FireAdClosing();
+
+        void FireAdClosed();
+
+        void FireAdLeftApplication();
+    }
+}
+#endif

@@ -1,0 +1,23 @@
+#if (UNITY_IOS || UNITY_ANDROID)
+
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    internal interface IGoogleMobileAdsBannerClient
+    {
+        void CreateBannerView(
+            string adUnitId,
+            AdSize adSize,
+            AdPosition position);
+
+        void LoadAd(AdRequest request);
+
+        void ShowBannerView();
+
+        void HideBannerView();
+
+        void DestroyBannerView();
+    }
+}
+#endif

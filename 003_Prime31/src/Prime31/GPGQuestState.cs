@@ -1,0 +1,14 @@
+#if UNITY_ANDROID || UNITY_EDITOR
+namespace Prime31
+{
+	public enum GPGQuestState
+	{
+		Upcoming,
+		Open,
+		Accepted,
+		Completed,
+		Expired,
+		Failed
+	}
+}
+#endif

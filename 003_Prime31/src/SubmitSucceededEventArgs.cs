@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Handler type for submit success. Details arrive in SubmitSucceededEventArgs.
+/// </summary>
+public delegate void SubmitSucceededEventHandler (object sender, SubmitSucceededEventArgs e);

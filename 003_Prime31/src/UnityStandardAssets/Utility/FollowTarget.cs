@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.Utility
+{
+    public class FollowTarget : MonoBehaviour
+    {
+        public Transform target;
+        public Vector3 offset = new Vector3(0f, 7.5f, 0f);
+
+        /// <summary>
+        /// LateUpdate runs after the target has moved, avoiding a one-frame lag.
+        /// </summary>
+        private void LateUpdate()
+        {
+            transform.position = target.position + offset;
+        }
+    }
+}
