@@ -7,6 +7,7 @@ public class GameScreen
     public static string MainMenu = "MainMenuPanel";
     public static string MapSelection = "MapSelectionPanel";
     public static string MapPurchase = "MapPurchasePanel";
+    public static string LoginPopup = "LoginPopupPanel";
     public static string WeaponSelection = "WeaponSelectionPanel";
     public static string WeaponPurchase = "WeaponPurchasePanel";
     public static string WaveSelection = "WaveSelectionPanel";

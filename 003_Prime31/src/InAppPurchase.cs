@@ -81,7 +81,7 @@ public class InAppPurchase : MonoBehaviour
 
             PlayerPrefs.Save();
 
-            GameObject go = TransitionManager.SetActive(Panel.MapPurchase);
+            GameObject go = TransitionManager.SetActive(GameScreen.MapPurchase);
 
             go.GetComponent<CoinReload>().Reload();
             go.GetComponent<MapUnlocking>().CheckUnlock();
@@ -93,7 +93,7 @@ public class InAppPurchase : MonoBehaviour
 
             PlayerPrefs.Save();
 
-            GameObject go = TransitionManager.SetActive(Panel.WeaponPurchase);
+            GameObject go = TransitionManager.SetActive(GameScreen.WeaponPurchase);
 
             go.GetComponent<CoinReload>().Reload();
 

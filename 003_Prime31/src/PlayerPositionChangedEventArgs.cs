@@ -4,3 +4,7 @@ using UnityEngine;
 /// Handler type for position changes. Data arrives in PlayerPositionChangedEventArgs.
 /// </summary>
 public delegate void PlayerPositionChangedEventHandler (object sender, PlayerPositionChangedEventArgs e);
+
+public class PlayerPositionChangedEventArgs : System.EventArgs
+{
+}

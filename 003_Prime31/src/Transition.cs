@@ -219,7 +219,7 @@ public class Transition : MonoBehaviour
 		}
 		if(control=="NoButton")
 		{
-			TransitionManager.SetActive(GameScreen.Menu);
+			TransitionManager.SetActive(GameScreen.MainMenu);
 		}
 		if(control=="LakeUnlocked")
 		{
@@ -423,7 +423,7 @@ public class Transition : MonoBehaviour
 				PlayerPrefs.Save();
 				
 				GameObject.FindWithTag("Player").GetComponent<GunHanddle>().CurrentGun.Clip=100;
-				GameObject.FindWithTag("Player").GetComponent<GunHanddle>().CurrentGun.gunState=eGunState.eAvailable;
+				GameObject.FindWithTag("Player").GetComponent<GunHanddle>().CurrentGun.gunState=GunState.Idle;
 
 				TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.Hud);
 				TransitionManager.TimeRelease();
@@ -436,7 +436,7 @@ public class Transition : MonoBehaviour
 			}
 		}
 		
-		// Bullets are saved before SwapGun(0) so the counts of the gun being left are not lost.
+		// Bullets are saved before SwitchGun(0) so the counts of the gun being left are not lost.
 		// CurrentWeapon is set but not saved here.
 		if(control=="GunSwitchButton")
 		{
@@ -445,7 +445,7 @@ public class Transition : MonoBehaviour
 			//weapon2 to weapon1
 
 			Variable.SaveBullets();
-			GameObject.FindWithTag("Player").GetComponent<GunHanddle>().SwapGun(0);
+			GameObject.FindWithTag("Player").GetComponent<GunHanddle>().SwitchGun(0);
 			PlayerPrefs.SetInt("CurrentWeapon",0);
 
 			TransitionManager.TimeRelease();

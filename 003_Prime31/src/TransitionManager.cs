@@ -265,6 +265,11 @@ public class TransitionManager : MonoBehaviour {
         return child;
     }
 
+    public static GameObject SetActive(string name)
+    {
+        return SetActive(Instance.screenList.IndexOf(Instance.GetScreen(name)));
+    }
+
     /// <summary>
     /// Both parents are cleared before the target is shown, so only the target and the exceptions
     /// stay visible. Updating CurrentScreen makes the next back key follow the new screen's rule.

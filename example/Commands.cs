@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>The player's commands: click, tap, key, axis, hit, wait, scene, show, prefs.</summary>
+    public static class Commands
+    {
+        /// <summary>A new start of the program in the scene of that name: all scenes registered, the
+        /// scene loaded and its first frame run.</summary>
+        public static void Start(string scene)
+        {
+            Engine.Reset();
+            Scenes.Register();
+            SceneManager.LoadScene(scene);
+            Engine.Frame();
+        }
+
+        public static void Quit() { Engine.Quit(); }
+
+        public static void Run(string line)
+        {
+            line = line.Trim();
+            if (line == "" || line.StartsWith("#")) return;
+            int space = line.IndexOf(' ');
+            string command = space < 0 ? line : line.Substring(0, space);
+            string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+            string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            switch (command)
+            {
+                case "click": Click(rest); break;
+                case "tap": Engine.Tap(Number(words[0]), Number(words[1])); Engine.Frame(); break;
+                case "key": Engine.Press(rest); Engine.Frame(); break;
+                case "axis":
+                    Engine.SetAxis(rest.Substring(0, rest.LastIndexOf(' ')), Number(words[words.Length - 1]));
+                    Engine.Frame();
+                    break;
+                case "hit": Hit(rest); break;
+                case "wait": Engine.Frames(Number(rest)); break;
+                case "scene": SceneManager.LoadScene(rest); Engine.Frame(); break;
+                case "show": Show(); break;
+                case "prefs": foreach (string pref in PlayerPrefs.Lines()) Console.WriteLine(pref); break;
+                default: Console.WriteLine("unknown command: " + command); break;
+            }
+        }
+
+        static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
+
+        /// <summary>A UI button: its click listeners run when it is active and interactable.</summary>
+        static void Click(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            Button button = go == null ? null : go.GetComponent<Button>();
+            if (button == null) Console.WriteLine("no active button " + name);
+            else if (!button.interactable) Console.WriteLine(name + " is not interactable");
+            else button.onClick.Invoke();
+        }
+
+        /// <summary>A bullet reaches the active object of that name: it gets OnCollisionEnter.</summary>
+        static void Hit(string name)
+        {
+            GameObject target = GameObject.Find(name);
+            if (target == null)
+            {
+                Console.WriteLine("no active object " + name);
+                return;
+            }
+            GameObject bullet = new GameObject("Bullet") { tag = "Bullet" };
+            bullet.transform.position = target.transform.position;
+            target.SendMessage("OnCollisionEnter", new Collision(bullet));
+            UnityEngine.Object.Destroy(bullet);
+        }
+
+        /// <summary>Prints the scene, the current screen, the active panels, buttons and texts, and
+        /// what the last frame's OnGUI drew.</summary>
+        static void Show()
+        {
+            Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+            Console.WriteLine("screen: " + TransitionManager.CurrentScreen);
+            List<string> panels = new List<string>(), buttons = new List<string>(), texts = new List<string>();
+            GameObject canvas = GameObject.Find("Canvas");
+            if (canvas != null)
+                for (int i = 0; i < canvas.transform.childCount; i++)
+                    if (canvas.transform.GetChild(i).gameObject.activeSelf) panels.Add(canvas.transform.GetChild(i).name);
+            foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>()) texts.Add(text.name + " = " + text.text);
+            foreach (Button button in UnityEngine.Object.FindObjectsOfType<Button>())
+            {
+                Image image = button.GetComponent<Image>();
+                buttons.Add(button.name + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : ""));
+            }
+            Console.WriteLine("panels: " + string.Join(", ", panels));
+            Console.WriteLine("buttons: " + string.Join(", ", buttons));
+            Console.WriteLine("texts: " + string.Join(", ", texts));
+            Console.WriteLine("time: " + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + " s, timeScale " + Time.timeScale);
+            if (Engine.Drawn.Count > 0) Console.WriteLine("gui:");
+            foreach (string item in Engine.Drawn) Console.WriteLine("  " + item);
+        }
+    }
+}
