@@ -75,8 +75,8 @@ namespace Host
             UnityEngine.Object.Destroy(bullet);
         }
 
-        /// <summary>Prints the scene, the current screen, the active panels, buttons and texts, and
-        /// what the last frame's OnGUI drew.</summary>
+        /// <summary>Prints the scene, the current screen, the active panels (with their shown messages),
+        /// buttons and texts, and what the last frame's OnGUI drew.</summary>
         static void Show()
         {
             Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
@@ -84,8 +84,13 @@ namespace Host
             List<string> panels = new List<string>(), buttons = new List<string>(), texts = new List<string>();
             GameObject canvas = GameObject.Find("Canvas");
             if (canvas != null)
-                for (int i = 0; i < canvas.transform.childCount; i++)
-                    if (canvas.transform.GetChild(i).gameObject.activeSelf) panels.Add(canvas.transform.GetChild(i).name);
+                foreach (GameObject panel in Active(canvas))
+                {
+                    List<string> messages = new List<string>();
+                    foreach (GameObject child in Active(panel))
+                        if (child.GetComponent<Button>() == null && child.GetComponent<Text>() == null) messages.Add(child.name);
+                    panels.Add(panel.name + (messages.Count > 0 ? " (" + string.Join(", ", messages) + ")" : ""));
+                }
             foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>()) texts.Add(text.name + " = " + text.text);
             foreach (Button button in UnityEngine.Object.FindObjectsOfType<Button>())
             {
@@ -98,6 +103,12 @@ namespace Host
             Console.WriteLine("time: " + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + " s, timeScale " + Time.timeScale);
             if (Engine.Drawn.Count > 0) Console.WriteLine("gui:");
             foreach (string item in Engine.Drawn) Console.WriteLine("  " + item);
+        }
+
+        static IEnumerable<GameObject> Active(GameObject parent)
+        {
+            for (int i = 0; i < parent.transform.childCount; i++)
+                if (parent.transform.GetChild(i).gameObject.activeSelf) yield return parent.transform.GetChild(i).gameObject;
         }
     }
 }

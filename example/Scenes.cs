@@ -15,6 +15,8 @@ namespace Host
         public static void Register()
         {
             Engine.RegisterScene("S0_MainMenu", MainMenuScene);
+            Engine.RegisterScene("S1_WaveMode", () => Base(false));
+            Engine.RegisterScene("S2_InfinityMode", () => Base(false));
         }
 
         static GameObject Make(string name, GameObject parent, bool active = true)

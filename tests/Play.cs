@@ -45,6 +45,8 @@ static class Play
     public static string Run(params string[] commands)
     {
         foreach (string command in commands) Host.Commands.Run(command);
+        // A script that throws is logged and the frame goes on, as in the engine: a test fails on it.
+        Assert.Empty(Engine.Errors);
         string printed = output.ToString();
         output.GetStringBuilder().Clear();
         return printed;
