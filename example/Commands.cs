@@ -60,7 +60,8 @@ namespace Host
             else button.onClick.Invoke();
         }
 
-        /// <summary>A bullet reaches the active object of that name: it gets OnCollisionEnter.</summary>
+        /// <summary>A bullet reaches the active object of that name, which gets OnCollisionEnter: the
+        /// first bullet in the air, or else one made for the hit.</summary>
         static void Hit(string name)
         {
             GameObject target = GameObject.Find(name);
@@ -69,14 +70,17 @@ namespace Host
                 Console.WriteLine("no active object " + name);
                 return;
             }
-            GameObject bullet = new GameObject("Bullet") { tag = "Bullet" };
-            bullet.transform.position = target.transform.position;
+            GameObject bullet = GameObject.FindWithTag("Bullet");
+            if (bullet == null)
+            {
+                bullet = new GameObject("Bullet") { tag = "Bullet" };
+                UnityEngine.Object.Destroy(bullet);
+            }
             target.SendMessage("OnCollisionEnter", new Collision(bullet));
-            UnityEngine.Object.Destroy(bullet);
         }
 
         /// <summary>Prints the scene, the current screen, the active panels (with their shown messages),
-        /// buttons and texts, and what the last frame's OnGUI drew.</summary>
+        /// buttons and texts, the birds and bullets in the air, and what the last frame's OnGUI drew.</summary>
         static void Show()
         {
             Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
@@ -100,6 +104,10 @@ namespace Host
             Console.WriteLine("panels: " + string.Join(", ", panels));
             Console.WriteLine("buttons: " + string.Join(", ", buttons));
             Console.WriteLine("texts: " + string.Join(", ", texts));
+            List<string> sky = new List<string>();
+            foreach (string tag in new[] { "DuckGroup", "Duck", "Other", "Bullet" })
+                foreach (GameObject go in GameObject.FindGameObjectsWithTag(tag)) sky.Add(go.name + " " + go.transform.position);
+            Console.WriteLine("sky: " + string.Join(", ", sky));
             Console.WriteLine("time: " + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + " s, timeScale " + Time.timeScale);
             if (Engine.Drawn.Count > 0) Console.WriteLine("gui:");
             foreach (string item in Engine.Drawn) Console.WriteLine("  " + item);

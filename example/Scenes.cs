@@ -15,7 +15,7 @@ namespace Host
         public static void Register()
         {
             Engine.RegisterScene("S0_MainMenu", MainMenuScene);
-            Engine.RegisterScene("S1_WaveMode", () => Base(false));
+            Engine.RegisterScene("S1_WaveMode", WaveScene);
             Engine.RegisterScene("S2_InfinityMode", () => Base(false));
         }
 
@@ -197,16 +197,16 @@ namespace Host
             Button("BackButton", weaponPurchase);
             Message("CoinsPopup", weaponPurchase);
 
-            SelectionPanels("Wave", "State (", ")");
+            WavePanel("Wave");
+            StatePanel("State (");
 
             Panel(GameScreen.Hud);
             PlayPanels();
         }
 
-        /// <summary>The wave and state selection panels. Their buttons keep the sprite that
-        /// WaveUnlocking gives or that they start with (no ButtonTransition flash), since Transition
-        /// reads the lock from it.</summary>
-        static void SelectionPanels(string wave, string state, string stateEnd)
+        /// <summary>The wave selection panel. Its buttons keep the sprite that WaveUnlocking gives
+        /// (no ButtonTransition flash), since Transition reads the lock from it.</summary>
+        static void WavePanel(string wave)
         {
             GameObject waves = Panel(GameScreen.WaveSelection);
             WaveUnlocking waveUnlocking = waves.AddComponent<WaveUnlocking>();
@@ -218,13 +218,18 @@ namespace Host
             }
             Message("LockedWaveInfo", waves);
             Button("BackButton", waves);
+        }
 
+        /// <summary>The state selection panel; as on the wave panel, its buttons keep the sprite they
+        /// start with.</summary>
+        static void StatePanel(string state)
+        {
             GameObject states = Panel(GameScreen.InifnitySelection);
             InfinityUnlocking stateUnlocking = states.AddComponent<InfinityUnlocking>();
             stateUnlocking.buttons = new GameObject[52];
             for (int i = 0; i < 52; i++)
             {
-                string name = state + (i + 1) + stateEnd;
+                string name = state + (i + 1) + ")";
                 GameObject button = stateUnlocking.buttons[i] = Button(name, states, true, false);
                 button.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprite/" + name + "Off");
                 Make("Name", button).AddComponent<Animator>();

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class AS_Bullet : MonoBehaviour {
 	public float speed = 100;
-	public float maxDistance = 500;
+	public float maxDistance = 400;
 	public float lifeTime = 5;
 	public DestructionParam destructionParam;
 

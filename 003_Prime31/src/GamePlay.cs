@@ -363,6 +363,7 @@ public class GamePlay : MonoBehaviour
 
     void PauseTime()
     {
+        TransitionManager.TimePause();
     }
 
     public void StartWave1()
