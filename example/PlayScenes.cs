@@ -9,8 +9,9 @@ namespace Host
         static GamePlay gamePlay;
 
         /// <summary>What both play scenes have: the HUD and messages, the play panels, the player with
-        /// two guns and their bullets, and GamePlay.</summary>
-        static void PlayScene(bool waveMode)
+        /// two guns and their bullets, the scene's own objects (built by scenery, before GamePlay so
+        /// that they start first), and GamePlay.</summary>
+        static void PlayScene(bool waveMode, System.Action<GameObject> scenery)
         {
             Base(false);
 
@@ -50,6 +51,7 @@ namespace Host
 
             handler.Explosion = ExplosionPrefab();
             Engine.RegisterResource("Prefab/MyEffect", Engine.Prefab(new GameObject("MyEffect")));
+            scenery(hud);
 
             gamePlay = Make("GamePlay", null).AddComponent<GamePlay>();
             gamePlay.waveMode = waveMode;
@@ -119,10 +121,11 @@ namespace Host
         /// (3, 5, 7, 10, 12 and 15 ducks), the last wave's message and the in-game wave selection.</summary>
         static void WaveScene()
         {
-            PlayScene(true);
-            GameObject completed = Message("LevelCompletedMessage", canvas);
-            Button("MenuButton", completed);
-            WavePanel("GamePlayWave");
+            PlayScene(true, hud =>
+            {
+                Button("MenuButton", Message("LevelCompletedMessage", canvas));
+                WavePanel("GamePlayWave");
+            });
 
             int[] ducks = { 3, 5, 7, 10, 12, 15 };
             GameObject[] points = new GameObject[6];

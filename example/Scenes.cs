@@ -16,7 +16,7 @@ namespace Host
         {
             Engine.RegisterScene("S0_MainMenu", MainMenuScene);
             Engine.RegisterScene("S1_WaveMode", WaveScene);
-            Engine.RegisterScene("S2_InfinityMode", () => Base(false));
+            Engine.RegisterScene("S2_InfinityMode", InfinityScene);
         }
 
         static GameObject Make(string name, GameObject parent, bool active = true)

@@ -1516,12 +1516,12 @@ public class Transition : MonoBehaviour
 		// The shared warning counter is cleared before each crow resets, so crows start from zero
 		// warnings.
 		ActivityCrow.WarningCounter=0;
-		GameObject[] crows=GameObject.FindGameObjectsWithTag("Other");
+		ActivityCrow[] crows=FindObjectsOfType<ActivityCrow>();
 		if(crows.Length>0)
 		{
 			for(int i=0;i<crows.Length;i++)
 			{
-				crows[i].GetComponent<ActivityCrow>().Reset();
+				crows[i].Reset();
 			}
 		}
 
