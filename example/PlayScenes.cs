@@ -35,22 +35,7 @@ namespace Host
                 shooter.positions[i] = Make("Spot (" + (i + 1) + ")", null);
                 shooter.positions[i].transform.position = new Vector3(40 * i, 0, 0);
             }
-            GameObject camera = Make("FPSCamera", player);
-            camera.AddComponent<Camera>();
-            camera.AddComponent<MouseLook>();
-            Make("Whistle", camera).AddComponent<AudioSource>();
-            Make("FireSpot", camera).tag = "FireSpot";
-            Gun gun1 = Make("Gun1", camera).AddComponent<Gun>();
-            gun1.AmmoIn = 5;
-            gun1.bullet = BulletPrefab();
-            Gun gun2 = Make("Gun2", camera).AddComponent<Gun>();
-            gun2.unlocked = true;
-            gun2.bullet = PowerShotPrefab();
-            GunHanddle guns = player.AddComponent<GunHanddle>();
-            guns.Guns = new[] { gun1, gun2 };
-
-            handler.Explosion = ExplosionPrefab();
-            Engine.RegisterResource("Prefab/MyEffect", Engine.Prefab(new GameObject("MyEffect")));
+            GunHanddle guns = Shooter(player);
             scenery(hud);
 
             gamePlay = Make("GamePlay", null).AddComponent<GamePlay>();
@@ -66,6 +51,29 @@ namespace Host
             gamePlay.gun2Cover = Make("Gun2Cover", hud, false);
             gamePlay.passedText = Label("PassedText", passed);
             gamePlay.failedText = Label("FailedText", failed);
+        }
+
+        /// <summary>The player's camera with its whistle and fire spot, and the two guns: the first
+        /// free, the second bought (it counts rounds). The ButtonHandler gets the blast.</summary>
+        static GunHanddle Shooter(GameObject player)
+        {
+            GameObject camera = Make("FPSCamera", player);
+            camera.AddComponent<Camera>();
+            camera.AddComponent<MouseLook>();
+            Make("Whistle", camera).AddComponent<AudioSource>().clip = new AudioClip { name = "Whistle" };
+            Make("FireSpot", camera).tag = "FireSpot";
+            Gun gun1 = Make("Gun1", camera).AddComponent<Gun>();
+            gun1.AmmoIn = 5;
+            gun1.bullet = BulletPrefab();
+            Gun gun2 = Make("Gun2", camera).AddComponent<Gun>();
+            gun2.unlocked = true;
+            gun2.bullet = PowerShotPrefab();
+            GunHanddle guns = player.AddComponent<GunHanddle>();
+            guns.Guns = new[] { gun1, gun2 };
+
+            handler.Explosion = ExplosionPrefab();
+            Engine.RegisterResource("Prefab/MyEffect", Engine.Prefab(new GameObject("MyEffect")));
+            return guns;
         }
 
         /// <summary>The first gun's bullet: it flies off after 2 s, and its camera removes it after 3 s.</summary>
@@ -117,17 +125,10 @@ namespace Host
             return Engine.Prefab(shot);
         }
 
-        /// <summary>S1_WaveMode: six wave points whose ducks give just enough score to pass each wave
-        /// (3, 5, 7, 10, 12 and 15 ducks), the last wave's message and the in-game wave selection.</summary>
-        static void WaveScene()
+        /// <summary>Six wave points "WavePoint1".."WavePoint6" with that many duckscript ducks each
+        /// ("Duck wave-n"); the first is shown.</summary>
+        static GameObject[] WavePoints(params int[] ducks)
         {
-            PlayScene(true, hud =>
-            {
-                Button("MenuButton", Message("LevelCompletedMessage", canvas));
-                WavePanel("GamePlayWave");
-            });
-
-            int[] ducks = { 3, 5, 7, 10, 12, 15 };
             GameObject[] points = new GameObject[6];
             for (int w = 0; w < 6; w++)
             {
@@ -144,6 +145,20 @@ namespace Host
                     duck.AddComponent<duckscript>();
                 }
             }
+            return points;
+        }
+
+        /// <summary>S1_WaveMode: six wave points whose ducks give just enough score to pass each wave
+        /// (3, 5, 7, 10, 12 and 15 ducks), the last wave's message and the in-game wave selection.</summary>
+        static void WaveScene()
+        {
+            PlayScene(true, hud =>
+            {
+                Button("MenuButton", Message("LevelCompletedMessage", canvas));
+                WavePanel("GamePlayWave");
+            });
+
+            GameObject[] points = WavePoints(3, 5, 7, 10, 12, 15);
             gamePlay.wavePoint1 = points[0];
             gamePlay.wavePoint2 = points[1];
             gamePlay.wavePoint3 = points[2];

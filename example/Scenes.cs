@@ -17,6 +17,9 @@ namespace Host
             Engine.RegisterScene("S0_MainMenu", MainMenuScene);
             Engine.RegisterScene("S1_WaveMode", WaveScene);
             Engine.RegisterScene("S2_InfinityMode", InfinityScene);
+            Engine.RegisterScene("menu", OldMenuScene);
+            Engine.RegisterScene("scen", OldPlayScene);
+            Engine.RegisterScene("scen 1", OldPlayScene);
         }
 
         static GameObject Make(string name, GameObject parent, bool active = true)

@@ -81,6 +81,8 @@ public class GameGUI : MonoBehaviour
         loop = 0;
         // initial time values for stopping time
         isPause = false;
+        // Cleared here too: a restart tapped at time-out sets it again in the same OnGUI pass.
+        isGameOver = false;
         // Wave 1 lasts 50 seconds. Each later wave sets its own length when it starts in Update.
         countDownSeconds = 50;
         //whistle
