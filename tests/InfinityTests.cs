@@ -194,9 +194,8 @@ public class InfinityTests
     [Fact]
     public void MenuIntoInfinityThroughLoading()
     {
-        Play.Start("S0_MainMenu", "LastStateUnlocked", 2, "Map2Unlocked", 1);
-        Play.Run("wait 5", "click LeaderboardButton", "wait 1", "click StartButton", "wait 1", "click JungleLocked", "wait 1",
-            "click Weapon1Button", "wait 1", "click State (2)", "wait 15");
+        MenuTests.StateSelection("LastStateUnlocked", 2, "Map2Unlocked", 1);
+        Play.Run("click State (2)", "wait 15");
         Assert.Equal("S2_InfinityMode", Engine.ActiveScene);
         Assert.Equal(GameScreen.GamePlay, TransitionManager.CurrentScreen);
         Assert.True(From("Spot (2)", Player) < 0.01f);

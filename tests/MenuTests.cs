@@ -13,6 +13,13 @@ public class MenuTests
         Play.Run("wait 5");
     }
 
+    /// <summary>The in-menu state selection: signed in, jungle open, the first weapon taken.</summary>
+    internal static void StateSelection(params object[] prefs)
+    {
+        Menu(prefs);
+        Play.Run("click LeaderboardButton", "wait 1", "click StartButton", "wait 1", "click JungleLocked", "wait 1", "click Weapon1Button", "wait 1");
+    }
+
     static string Sprite(string button) { return GameObject.Find(button).GetComponent<Image>().sprite.name; }
 
     [Fact]
@@ -228,8 +235,7 @@ public class MenuTests
     [Fact]
     public void StateButtonsFollowTheLastUnlockedState()
     {
-        Menu("LastStateUnlocked", 2, "Map2Unlocked", 1);
-        Play.Run("click LeaderboardButton", "wait 1", "click StartButton", "wait 1", "click JungleLocked", "wait 1", "click Weapon1Button", "wait 1");
+        StateSelection("LastStateUnlocked", 2, "Map2Unlocked", 1);
         Assert.Equal("InfinitySelectionPanel", TransitionManager.CurrentScreen);
         Assert.True(Play.Active("State (2)"));
         Assert.False(GameObject.Find("State (2)").transform.FindChild("Name").GetComponent<Animator>().enabled);
@@ -244,8 +250,7 @@ public class MenuTests
     [Fact]
     public void LockedLateStateShowsItsInfo()
     {
-        Menu("LastStateUnlocked", 52, "Map2Unlocked", 1);
-        Play.Run("click LeaderboardButton", "wait 1", "click StartButton", "wait 1", "click JungleLocked", "wait 1", "click Weapon1Button", "wait 1");
+        StateSelection("LastStateUnlocked", 52, "Map2Unlocked", 1);
         GameObject.Find("State (40)").GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprite/State (40)Locked");
         Play.Run("click State (40)", "wait 1");
         Assert.True(Play.Active("LockedStateInfo"));

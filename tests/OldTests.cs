@@ -20,8 +20,6 @@ public class OldTests
         return GameObject.FindWithTag("Player").GetComponent<GameGUI>();
     }
 
-    static Gun CurrentGun { get { return GameObject.FindWithTag("Player").GetComponent<GunHanddle>().CurrentGun; } }
-
     [Fact]
     public void MainMenuTogglesSoundAndAsksBeforeQuitting()
     {
@@ -157,17 +155,17 @@ public class OldTests
         GameGUI hud = Scen("CurrentWeapon", 1, "TotalCash", 501);
         Play.Run("tap 680 380");
         Assert.True(Play.Active("PowerShot(Clone)"));
-        Assert.Equal(4, CurrentGun.AmmoIn);
+        Assert.Equal(4, Play.CurrentGun.AmmoIn);
         Play.Run("tap 720 280");
         Assert.True(GameObject.Find("Whistle").GetComponent<AudioSource>().isPlaying);
 
         Play.Run("tap 680 380", "tap 680 380", "tap 680 380", "tap 680 380");
         Assert.True(hud.ranOutOfAmmo);
-        Assert.Equal(GunState.Empty, CurrentGun.gunState);
+        Assert.Equal(GunState.Empty, Play.CurrentGun.gunState);
         Play.Run("tap 400 380");
         Assert.False(hud.ranOutOfAmmo);
-        Assert.Equal(100, CurrentGun.Clip);
-        Assert.Equal(GunState.Idle, CurrentGun.gunState);
+        Assert.Equal(100, Play.CurrentGun.Clip);
+        Assert.Equal(GunState.Idle, Play.CurrentGun.gunState);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalCash"));
     }
 
@@ -181,7 +179,7 @@ public class OldTests
         Assert.Equal(500, PlayerPrefs.GetInt("TotalCash"));
         Play.Run("tap 90 355");
         Assert.False(hud.ranOutOfAmmo);
-        Assert.Equal("Gun1", CurrentGun.name);
+        Assert.Equal("Gun1", Play.CurrentGun.name);
     }
 
     [Fact]
@@ -199,7 +197,7 @@ public class OldTests
         Assert.True(Drawn("LakeFinished"));
         Play.Run("wait 0.2");
         Assert.False(Drawn("LakeFinished"));
-        Assert.Equal("Gun2", CurrentGun.name);
+        Assert.Equal("Gun2", Play.CurrentGun.name);
     }
 
     [Fact]

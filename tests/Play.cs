@@ -54,5 +54,8 @@ static class Play
 
     public static bool Active(string name) { return GameObject.Find(name) != null; }
 
+    /// <summary>The gun the player holds.</summary>
+    public static Gun CurrentGun { get { return GameObject.FindWithTag("Player").GetComponent<GunHanddle>().CurrentGun; } }
+
     public static string Text(string name) { return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
 }

@@ -11,8 +11,6 @@ public class WaveTests
         Play.Run("wait 1");
     }
 
-    static Gun CurrentGun { get { return GameObject.FindWithTag("Player").GetComponent<GunHanddle>().CurrentGun; } }
-
     static float Near(Vector3 a, Vector3 b) { return Vector3.Distance(a, b); }
 
     [Fact]
@@ -218,12 +216,12 @@ public class WaveTests
         Play.Run("click FireButton", "wait 0.5");
         Assert.Equal("BulletPurchasePanel", TransitionManager.CurrentScreen);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(GunState.Empty, CurrentGun.gunState);
+        Assert.Equal(GunState.Empty, Play.CurrentGun.gunState);
 
         Play.Run("click 500Button", "wait 1");
         Assert.Equal(100, PlayerPrefs.GetInt("TotalCash"));
-        Assert.Equal(100, CurrentGun.Clip);
-        Assert.Equal(GunState.Idle, CurrentGun.gunState);
+        Assert.Equal(100, Play.CurrentGun.Clip);
+        Assert.Equal(GunState.Idle, Play.CurrentGun.gunState);
         Assert.True(Play.Active("HudPanel"));
         Assert.Equal(1, Time.timeScale);
     }
@@ -236,7 +234,7 @@ public class WaveTests
         Play.Run("click 500Button", "wait 1");
         Assert.True(Play.Active("CoinsPopup"));
         Assert.Equal(499, PlayerPrefs.GetInt("TotalCash"));
-        Assert.Equal(0, CurrentGun.Clip);
+        Assert.Equal(0, Play.CurrentGun.Clip);
     }
 
     [Fact]
@@ -245,7 +243,7 @@ public class WaveTests
         Wave("WaveLevel", 1, "CurrentWeapon", 1, "Clip1", 0, "AmmoIn1", 0);
         Play.Run("click GunSwitchButton", "wait 1");
         Assert.Equal(0, PlayerPrefs.GetInt("CurrentWeapon"));
-        Assert.Equal("Gun1", CurrentGun.name);
+        Assert.Equal("Gun1", Play.CurrentGun.name);
         Assert.False(Play.Active("Gun2"));
         Assert.True(Play.Active("Gun1Cover"));
         Assert.False(Play.Active("BulletsPanel"));
