@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace Host
 {
-    /// <summary>The player's commands: click, tap, key, axis, hit, wait, scene, show, prefs.</summary>
+    /// <summary>The player's commands: click, tap, key, axis, hit, ad, wait, scene, show, prefs.</summary>
     public static class Commands
     {
         /// <summary>A new start of the program in the scene of that name: all scenes registered, the
@@ -40,6 +40,7 @@ namespace Host
                     Engine.Frame();
                     break;
                 case "hit": Hit(rest); break;
+                case "ad": WatchAd(); break;
                 case "wait": Engine.Frames(Number(rest)); break;
                 case "scene": SceneManager.LoadScene(rest); Engine.Frame(); break;
                 case "show": Show(); break;
@@ -60,14 +61,20 @@ namespace Host
             else button.onClick.Invoke();
         }
 
-        /// <summary>A bullet reaches the active object of that name, which gets OnCollisionEnter: the
-        /// first bullet in the air, or else one made for the hit.</summary>
+        /// <summary>A bullet reaches the active object of that name, which gets OnCollisionEnter unless its
+        /// collider is turned off: the first bullet in the air, or else one made for the hit.</summary>
         static void Hit(string name)
         {
             GameObject target = GameObject.Find(name);
             if (target == null)
             {
                 Console.WriteLine("no active object " + name);
+                return;
+            }
+            Collider collider = target.GetComponent<Collider>();
+            if (collider != null && !collider.enabled)
+            {
+                Console.WriteLine(name + "'s collider is turned off: the bullet passes");
                 return;
             }
             GameObject bullet = GameObject.FindWithTag("Bullet");
@@ -77,6 +84,14 @@ namespace Host
                 UnityEngine.Object.Destroy(bullet);
             }
             target.SendMessage("OnCollisionEnter", new Collision(bullet));
+        }
+
+        /// <summary>The player watches the shown ad to its end: the ad network reports it, then one frame runs.</summary>
+        static void WatchAd()
+        {
+            if (SimpleGoogleAdmobScript.Instance == null) Console.WriteLine("no ad shown");
+            else SimpleGoogleAdmobScript.Instance.ReportAdCompleted();
+            Engine.Frame();
         }
 
         /// <summary>Prints the scene, the current screen, the active panels (with their shown messages),

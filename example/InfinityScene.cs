@@ -94,7 +94,8 @@ namespace Host
         static GameObject FlockPrefab()
         {
             GameObject flock = new GameObject("Flock") { tag = "DuckGroup" };
-            flock.AddComponent<DuckBehaviour>();
+            // As the crows': wide enough for the drift of a turn after the whistle.
+            flock.AddComponent<DuckBehaviour>().turningDistance = 100;
             for (int i = 1; i <= 4; i++)
             {
                 GameObject duck = Target(i <= 3 ? "Flock Duck " + i : "Flock Crow", flock, i <= 3 ? "Duck" : "Other");

@@ -30,7 +30,7 @@ namespace Host
         /// <summary>scen and scen 1: the older IMGUI play scene. The player carries GameGUI and the
         /// guns (the bought one comes with five rounds); six wave points whose ducks reach each
         /// step's score (1, 2, 2, 4, 4 and 5 ducks); a GamePlay whose component is off, read for its
-        /// mode; the reset button of the standard assets.</summary>
+        /// mode (waves: a duck pays TotalCash); the reset button of the standard assets.</summary>
         static void OldPlayScene()
         {
             handler = Make("ButtonHandler", null).AddComponent<Transition>();
@@ -54,7 +54,9 @@ namespace Host
             hud.wavePoint5 = points[4];
             hud.wavePoint6 = points[5];
 
-            Make("GamePlay", null).AddComponent<GamePlay>().enabled = false;
+            GamePlay mode = Make("GamePlay", null).AddComponent<GamePlay>();
+            mode.enabled = false;
+            mode.waveMode = true;
             GameObject reset = Make("ForcedReset", null);
             reset.AddComponent<GUITexture>();
             reset.AddComponent<ForcedReset>();

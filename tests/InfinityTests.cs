@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The infinity mode, S2_InfinityMode, started directly with its PlayerPrefs, or from the menu.</summary>
+/// <summary>The infinity mode, S2_InfinityMode, started directly with its PlayerPrefs.</summary>
 public class InfinityTests
 {
     static void Infinity(params object[] prefs)
@@ -40,12 +40,14 @@ public class InfinityTests
     public void WhistleLandsTheFlockAtTheCentre()
     {
         Infinity("StateLevel", 1);
-        Play.Run("wait 4.1", "click WhistleButton", "wait 3");
+        Play.Run("wait 4.2", "click WhistleButton", "wait 2");
         Assert.False(Play.Active("WhistleButton"));
-        // It heads down for the centre, which it leaves again from 75 away.
+        // It heads down for the centre, turns away 100 from it, and makes its pass.
         Transform flock = GameObject.Find("Flock(Clone)").transform;
-        Assert.True(From("Center (1)", flock) < 75);
-        Assert.True(flock.position.y < 40);
+        Assert.True(flock.position.y < 45);
+        Play.Run("wait 10");
+        Assert.False(flock);
+        Assert.True(Play.Active("Flock(Clone)"));
     }
 
     [Fact]
@@ -106,9 +108,7 @@ public class InfinityTests
     public void InGameStateButtonRestartsInfinity()
     {
         Infinity("StateLevel", 1, "LastStateUnlocked", 2, "ReturnCode", 3);
-        Play.Run("hit Crow 1", "wait 4.1", "hit Flock Duck 1", "wait 5");
-        SimpleGoogleAdmobScript.Instance.ReportAdCompleted();
-        Play.Run("wait 1");
+        Play.Run("hit Crow 1", "wait 4.1", "hit Flock Duck 1", "wait 5", "ad");
         Assert.Equal("InfinitySelectionPanel", TransitionManager.CurrentScreen);
 
         Play.Run("click GamePlayState (3)", "wait 0.5");
@@ -129,7 +129,8 @@ public class InfinityTests
     public void ActivityDuckOnAMultipleMovesThePlayerAndItsSpawns()
     {
         Infinity("StateLevel", 1);
-        Assert.DoesNotContain("Position Changed", Play.Run("hit Activity Duck 1"));
+        // A second bullet passes the dead duck.
+        Assert.DoesNotContain("Position Changed", Play.Run("hit Activity Duck 1", "wait 0.1", "hit Activity Duck 1"));
         Assert.Equal(15, PlayerPrefs.GetInt("CurrentScore"));
         Assert.True(From("Spot (1)", Player) < 0.01f);
 
@@ -137,7 +138,7 @@ public class InfinityTests
         Assert.True(From("Spot (2)", Player) < 0.01f);
         Assert.Equal("02 : 44", Play.Text("Time"));
         // BirdGenerator moves it on too, three seconds after the score reached a multiple of ten.
-        Play.Run("wait 4.1");
+        Play.Run("wait 4");
         Assert.True(From("Spot (3)", Player) < 0.01f);
         GameObject flock = GameObject.Find("Flock(Clone)");
         Assert.True(From("Spawn 3A", flock.transform) < 10 || From("Spawn 3B", flock.transform) < 10);
@@ -189,17 +190,5 @@ public class InfinityTests
         Assert.True(Play.Active("GameOverPanel"));
         Assert.False(Play.Active("WarningInfo"));
         Assert.Equal(0, Activity.OtherBirdsKilled);
-    }
-
-    [Fact]
-    public void MenuIntoInfinityThroughLoading()
-    {
-        MenuTests.StateSelection("LastStateUnlocked", 2, "Map2Unlocked", 1);
-        Play.Run("click State (2)", "wait 15");
-        Assert.Equal("S2_InfinityMode", Engine.ActiveScene);
-        Assert.Equal(GameScreen.GamePlay, TransitionManager.CurrentScreen);
-        Assert.True(From("Spot (2)", Player) < 0.01f);
-        Play.Run("hit Flock Duck 3");
-        Assert.Equal(15, PlayerPrefs.GetInt("CurrentScore"));
     }
 }

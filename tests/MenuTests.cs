@@ -272,6 +272,7 @@ public class MenuTests
 
         Play.Run("wait 25");
         Assert.Equal("S1_WaveMode", Engine.ActiveScene);
+        Assert.Equal("GamePlay", TransitionManager.CurrentScreen);
     }
 
     [Fact]
@@ -302,8 +303,7 @@ public class MenuTests
     public void CompletedAdRoutesByReturnCode(int code, string screen)
     {
         Menu("ReturnCode", code, "CurrentScene", "S1_WaveMode");
-        SimpleGoogleAdmobScript.Instance.ReportAdCompleted();
-        Play.Run("wait 1");
+        Play.Run("ad", "wait 1");
         Assert.Equal(screen, TransitionManager.CurrentScreen);
         Assert.Equal(code != 0, Play.Active("HudPanel"));
         if (code == 0) Assert.Equal("S1_WaveMode", GameObject.Find("LoadingPanel").GetComponent<Loading>().sceneName);
@@ -313,7 +313,7 @@ public class MenuTests
     public void CompletedAdWithReturnCodeTwoEndsTheGame()
     {
         Menu("ReturnCode", 2);
-        SimpleGoogleAdmobScript.Instance.ReportAdCompleted();
+        Play.Run("ad");
         Assert.True(TransitionManager.Finished);
         Assert.Equal(0, Time.timeScale);
     }

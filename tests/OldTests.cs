@@ -205,7 +205,10 @@ public class OldTests
     {
         Scen("CurrentScore", 40, "TotalScore", 10);
         Assert.Equal(40, PlayerPrefs.GetInt("TotalScore"));
-        Scen("CurrentScore", 40, "TotalScore", 100);
-        Assert.Equal(100, PlayerPrefs.GetInt("TotalScore"));
+        // A duck pays TotalCash; the best score stays.
+        Scen("WavePoints", 1, "CurrentScore", 0, "TotalScore", 500, "TotalCash", 5);
+        Play.Run("hit Duck 1-1", "wait 0.1");
+        Assert.Equal(20, PlayerPrefs.GetInt("TotalCash"));
+        Assert.Equal(500, PlayerPrefs.GetInt("TotalScore"));
     }
 }

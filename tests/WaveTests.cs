@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The wave mode, S1_WaveMode, started directly with its PlayerPrefs, or from the menu.</summary>
+/// <summary>The wave mode, S1_WaveMode, started directly with its PlayerPrefs.</summary>
 public class WaveTests
 {
     static void Wave(params object[] prefs)
@@ -102,8 +102,7 @@ public class WaveTests
     public void FinishedGameShowsThePanelOfItsStatus(int status, string panel)
     {
         Wave("WaveLevel", 1, "GameOverStatus", status, "ReturnCode", 2);
-        SimpleGoogleAdmobScript.Instance.ReportAdCompleted();
-        Play.Run("wait 1");
+        Play.Run("ad", "wait 1");
         Assert.Equal(panel, TransitionManager.CurrentScreen);
         Assert.True(Play.Active(panel));
         Assert.False(TransitionManager.Started);
@@ -113,7 +112,7 @@ public class WaveTests
     public void GameOverShowsTheLeaderboardAfterItsDelay()
     {
         Wave("WaveLevel", 1, "ReturnCode", 2);
-        SimpleGoogleAdmobScript.Instance.ReportAdCompleted();
+        Play.Run("ad");
         // Game over stops the time, and the delay with it, until a button runs the time again.
         Assert.DoesNotContain("signed in", Play.Run("wait 3"));
         Assert.True(Play.Active("GameOverPanel"));
@@ -167,23 +166,10 @@ public class WaveTests
     }
 
     [Fact]
-    public void MenuIntoTheWaveThroughLoading()
-    {
-        Play.Start("S0_MainMenu");
-        Play.Run("wait 5", "click StartButton", "wait 1", "click LakeUnlocked", "wait 1", "click Weapon1Button", "wait 1", "click Wave1", "wait 25");
-        Assert.Equal("S1_WaveMode", Engine.ActiveScene);
-        Assert.Equal("GamePlay", TransitionManager.CurrentScreen);
-        Assert.True(Play.Active("Duck 1-3"));
-        Play.Run("hit Duck 1-3", "wait 1");
-        Assert.Equal(15, PlayerPrefs.GetInt("CurrentScore"));
-    }
-
-    [Fact]
     public void InGameWaveButtonsRestartTheChosenWave()
     {
         Wave("WaveLevel", 3, "ReturnCode", 1, "LastLevelUnlocked", 1);
-        SimpleGoogleAdmobScript.Instance.ReportAdCompleted();
-        Play.Run("wait 1");
+        Play.Run("click PauseButton", "wait 1", "ad");
         Assert.Equal("WaveSelectionPanel", TransitionManager.CurrentScreen);
         Assert.Equal("GamePlayWave3Locked", GameObject.Find("GamePlayWave3").GetComponent<Image>().sprite.name);
         Play.Run("click GamePlayWave3", "wait 1");

@@ -2,7 +2,7 @@
 // (GoogleAnalyticsV3) and the standard assets' CrossPlatformInputManager. These are scripts of the
 // game's own assembly (the ads script raises the game's AdCompletionEventHandler), so Game.csproj
 // compiles this folder. Ads show nothing and print the calls; only the stand-in's own
-// ReportAdCompleted, which a test calls, raises AdCompleted.
+// ReportAdCompleted, which the host's ad command calls, raises AdCompleted.
 using System;
 using UnityEngine;
 

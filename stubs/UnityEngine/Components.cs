@@ -29,7 +29,7 @@ namespace UnityEngine
         public Component other { get { return transform; } }
     }
 
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum PlayMode { StopAll = 4 }
 
     /// <summary>Keeps the name of the clip it plays last.</summary>
     public class Animation : Behaviour
@@ -37,7 +37,7 @@ namespace UnityEngine
         public AnimationClip clip;
         public string playing = "";
         public bool Play() { playing = clip == null ? "" : clip.name; return clip != null; }
-        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; return true; }
+        public bool Play(string animation, PlayMode mode = default) { playing = animation; return true; }
     }
 
     public class Animator : Behaviour { }

@@ -13,7 +13,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
-    public enum KeyCode { None, C, Delete, Insert, Escape, F12 }
+    public enum KeyCode { C, Delete, Insert, Escape, F12 }
 
     /// <summary>Keys and axes the host set for the current frame.</summary>
     public static class Input
@@ -24,7 +24,7 @@ namespace UnityEngine
         public static float GetAxis(string axisName) { float v; return Engine.axes.TryGetValue(axisName, out v) ? v : 0; }
     }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum ScaleMode { ScaleToFit }
 
     /// <summary>Buttons answer a tap of the host inside their rect, once, in an extra OnGUI pass of
     /// that frame; what the last ordinary pass drew is kept in Engine.Drawn.</summary>

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj, 0); }
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
@@ -68,7 +67,6 @@ namespace UnityEngine
             components.Add(new Transform { gameObject = this });
             Engine.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
         public Transform transform { get { return (Transform)components[0]; } }
         public string tag { get; set; } = "Untagged";
@@ -137,7 +135,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
     }
 
     public class Behaviour : Component

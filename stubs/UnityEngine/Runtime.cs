@@ -103,7 +103,7 @@ namespace UnityEngine
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0 }
+    public enum AndroidActivityIndicatorStyle { Large = 0 }
 
     /// <summary>The phone's activity indicator: prints what it would show.</summary>
     public static class Handheld
@@ -113,10 +113,7 @@ namespace UnityEngine
         public static void StopActivityIndicator() { Console.WriteLine("Handheld.StopActivityIndicator"); }
     }
 
-    public class UnityException : Exception
-    {
-        public UnityException(string message) : base(message) { }
-    }
+    public class UnityException : Exception { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
