@@ -32,6 +32,7 @@ public class InfinityTests
         Play.Run("wait 7");
         Assert.False(flock);
         Assert.False(Play.Active("Flock(Clone)"));
+        Assert.False(Play.Active("WhistleButton"));
         Play.Run("wait 6");
         Assert.True(Play.Active("Flock(Clone)"));
     }
@@ -87,6 +88,17 @@ public class InfinityTests
         Assert.True(Play.Active("GameOverPanel"));
         Assert.False(Play.Active("WarningInfo"));
         Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void RestartedGameCountsItsWarningsFromZero()
+    {
+        Infinity("StateLevel", 1);
+        Play.Run("hit Crow 1", "hit Crow 2", "hit Activity Other 1", "hit Activity Other 2", "click PauseButton", "wait 1", "click RestartButton", "wait 15");
+        Play.Run("hit Crow 3", "hit Crow 4", "hit Activity Other 3", "hit Activity Other 4", "wait 4");
+        Assert.False(Play.Active("GameOverPanel"));
+        Assert.Equal(2, ActivityCrow.WarningCounter);
+        Assert.Equal(2, Activity.OtherBirdsKilled);
     }
 
     [Fact]

@@ -289,6 +289,8 @@ public class MenuTests
     public void FacebookShareRewardsCoins()
     {
         Menu("TotalCash", 50);
+        // The FBIntegration of the scene before is gone and answers no more.
+        Play.Run("scene S0_MainMenu", "wait 5");
         bool posted = false;
         GameObject.Find("FBIntegration").GetComponent<FBIntegration>().PostSucceeded += (sender, e) => posted = true;
         Assert.Contains("Facebook login", Play.Run("click FacebookButton", "wait 1"));

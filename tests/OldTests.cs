@@ -95,7 +95,7 @@ public class OldTests
     [Fact]
     public void WavesStepOnTheirScoresUntilTheGameIsFinished()
     {
-        Scen("WavePoints", 1, "CurrentScore", 0);
+        Scen();
         Assert.True(Drawn(" 00:50"));
         int[] ducks = { 1, 2, 2, 4, 4, 5 };
         string[] times = { "01:00", "01:10", "01:10", "01:20", "01:40", "02:00" };
@@ -118,7 +118,7 @@ public class OldTests
     [Fact]
     public void PauseHoldsTheCountdownAndItsButtonsResumeRestartOrLeave()
     {
-        Scen("WavePoints", 1, "CurrentScore", 0);
+        Scen();
         Play.Run("tap 750 25", "wait 2");
         Assert.True(GameGUI.isPause);
         Assert.False(Drawn("Fire"));
@@ -126,10 +126,12 @@ public class OldTests
         Assert.False(GameGUI.isPause);
         Assert.True(Drawn(" 00:49"));
 
-        Play.Run("tap 750 25", "tap 450 270", "wait 0.1");
+        // A restart in wave 2 starts wave 1 again.
+        Play.Run("hit Duck 1-1", "wait 0.1", "tap 750 25", "tap 450 270", "wait 0.1");
         Assert.Equal("scen", Engine.ActiveScene);
         Assert.False(GameGUI.isPause);
         Assert.True(Drawn(" 00:50"));
+        Assert.Equal(1, PlayerPrefs.GetInt("WavePoints"));
         Play.Run("tap 750 25", "tap 450 380", "wait 0.1");
         Assert.Equal("menu", Engine.ActiveScene);
     }
@@ -137,7 +139,7 @@ public class OldTests
     [Fact]
     public void CountdownAtZeroEndsTheGameAndRestartPlaysAgain()
     {
-        Scen("WavePoints", 1, "CurrentScore", 0);
+        Scen();
         Play.Run("wait 48.9");
         Assert.False(GameGUI.isGameOver);
         Play.Run("wait 0.2");
@@ -185,7 +187,7 @@ public class OldTests
     [Fact]
     public void WarningAndNoCashPopupsHideOnTheirOwn()
     {
-        GameGUI hud = Scen("WavePoints", 1);
+        GameGUI hud = Scen();
         hud.ShowWarning();
         Play.Run("wait 0.1");
         Assert.True(Drawn("Warning"));
@@ -203,12 +205,13 @@ public class OldTests
     [Fact]
     public void TotalScoreKeepsTheBest()
     {
-        Scen("CurrentScore", 40, "TotalScore", 10);
-        Assert.Equal(40, PlayerPrefs.GetInt("TotalScore"));
-        // A duck pays TotalCash; the best score stays.
-        Scen("WavePoints", 1, "CurrentScore", 0, "TotalScore", 500, "TotalCash", 5);
+        // A duck pays TotalCash; TotalScore follows the current score only above the best.
+        Scen("TotalScore", 10, "TotalCash", 5);
         Play.Run("hit Duck 1-1", "wait 0.1");
         Assert.Equal(20, PlayerPrefs.GetInt("TotalCash"));
+        Assert.Equal(15, PlayerPrefs.GetInt("TotalScore"));
+        Scen("TotalScore", 500);
+        Play.Run("hit Duck 1-1", "wait 0.1");
         Assert.Equal(500, PlayerPrefs.GetInt("TotalScore"));
     }
 }

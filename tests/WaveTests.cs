@@ -62,6 +62,16 @@ public class WaveTests
     }
 
     [Fact]
+    public void NextBeforeThePassPausesKeepsTheNextWaveRunning()
+    {
+        Wave("WaveLevel", 1);
+        Play.Run("hit Duck 1-1", "hit Duck 1-2", "hit Duck 1-3", "wait 0.1", "click NextButton", "wait 2");
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(TransitionManager.Started);
+        Assert.True(Play.Active("HudPanel"));
+    }
+
+    [Fact]
     public void LastWaveUnlocksTheChampionship()
     {
         Wave("WaveLevel", 6);

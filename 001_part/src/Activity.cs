@@ -46,8 +46,8 @@ public class Activity : MonoBehaviour {
 				TransitionManager.GetChild("Canvas", "WarningInfo").SetActive(true);
 				OtherBirdsKilled++;
 
-				// The static count is shared by every bird. It resets on the fourth kill so the
-				// next game starts at zero.
+				// The static count is shared by every bird. It resets on the fourth kill, and
+				// GamePlay.Start zeroes it for a new game.
 				if(OtherBirdsKilled >= 4) {
 					PlayerPrefs.SetInt("GameOverStatus", 0);
 					PlayerPrefs.Save();

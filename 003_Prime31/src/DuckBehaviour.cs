@@ -90,6 +90,7 @@ public class DuckBehaviour : MonoBehaviour
                 // Restarting the manager's timer means the next flock appears spawnTime seconds
                 // after this one is destroyed.
                 GameObject.Find("DuckManager").GetComponent<DuckManager>().ResetTime();
+                GameObject.Find("DuckManager").GetComponent<DuckManager>().WhistleButton.SetActive(false);
                 DuckManager.instantiate = true;
                 Destroy(this.gameObject);
             }

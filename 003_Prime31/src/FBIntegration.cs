@@ -24,6 +24,14 @@ public class FBIntegration : MonoBehaviour {
         FacebookManager.shareDialogFailedEvent += FacebookManager_shareDialogFailedEvent;
     }
 
+    void OnDestroy()
+    {
+        FacebookManager.loginFailedEvent -= FacebookManager_loginFailedEvent;
+        FacebookManager.sessionOpenedEvent -= FacebookManager_sessionOpenedEvent;
+        FacebookManager.shareDialogSucceededEvent -= FacebookManager_shareDialogSucceededEvent;
+        FacebookManager.shareDialogFailedEvent -= FacebookManager_shareDialogFailedEvent;
+    }
+
     public event OnPostSucceededEventHandler PostSucceeded;
     protected virtual void OnPostSucceeded()
     {

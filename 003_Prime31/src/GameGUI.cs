@@ -85,6 +85,9 @@ public class GameGUI : MonoBehaviour
         isGameOver = false;
         // Wave 1 lasts 50 seconds. Each later wave sets its own length when it starts in Update.
         countDownSeconds = 50;
+        PlayerPrefs.SetInt("WavePoints", 1);
+        PlayerPrefs.SetInt("CurrentScore", 0);
+        PlayerPrefs.Save();
         //whistle
         whistleButton = new GUIStyle();
         whistleButton.normal.background = whistle;
@@ -108,7 +111,7 @@ public class GameGUI : MonoBehaviour
 
     /// <summary>
     /// Waves only move forward while the current gun is locked. WavePoints is read from and written
-    /// to PlayerPrefs, so it stays the same across scene reloads.
+    /// to PlayerPrefs; Start sets it back to wave 1 on each load of the scene.
     /// </summary>
     void Update()
     {

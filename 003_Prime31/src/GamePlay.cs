@@ -53,6 +53,8 @@ public class GamePlay : MonoBehaviour
         TransitionManager.CurrentScreen = GameScreen.GamePlay;
 
         Bird.WarningCounter = 0;
+        ActivityCrow.WarningCounter = 0;
+        Activity.OtherBirdsKilled = 0;
 
         Variable.Reset();
 
@@ -363,7 +365,7 @@ public class GamePlay : MonoBehaviour
 
     void PauseTime()
     {
-        TransitionManager.TimePause();
+        if (!TransitionManager.Started) TransitionManager.TimePause();
     }
 
     public void StartWave1()

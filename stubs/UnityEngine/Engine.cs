@@ -260,7 +260,7 @@ namespace UnityEngine
             {
                 component.destroyed = true;
                 component.gameObject.components.Remove(component);
-                if (component is MonoBehaviour b) scripts.Remove(b);
+                if (component is MonoBehaviour b) Gone(b);
                 return;
             }
             GameObject go = (GameObject)obj;
@@ -270,11 +270,18 @@ namespace UnityEngine
             foreach (Component c in go.components)
             {
                 c.destroyed = true;
-                if (c is MonoBehaviour b) scripts.Remove(b);
+                if (c is MonoBehaviour b) Gone(b);
             }
             objects.Remove(go);
             invocations.RemoveAll(i => ReferenceEquals(i.target.gameObject, go));
             routines.RemoveAll(r => ReferenceEquals(r.owner.gameObject, go));
+        }
+
+        /// <summary>A destroyed script leaves the frame loop; one that woke gets OnDestroy.</summary>
+        static void Gone(MonoBehaviour b)
+        {
+            scripts.Remove(b);
+            if (b.awoken) Call(b, "OnDestroy");
         }
 
         internal static Component Attach(GameObject go, Type type)
