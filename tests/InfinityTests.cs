@@ -94,15 +94,17 @@ public class InfinityTests
     public void RestartedGameCountsItsWarningsFromZero()
     {
         Infinity("StateLevel", 1);
+        Play.Run("wait 4.1", "hit Flock Crow");
         Play.Run("hit Crow 1", "hit Crow 2", "hit Activity Other 1", "hit Activity Other 2", "click PauseButton", "wait 1", "click RestartButton", "wait 15");
         Play.Run("hit Crow 3", "hit Crow 4", "hit Activity Other 3", "hit Activity Other 4", "wait 4");
         Assert.False(Play.Active("GameOverPanel"));
         Assert.Equal(2, ActivityCrow.WarningCounter);
         Assert.Equal(2, Activity.OtherBirdsKilled);
+        Assert.Equal(0, InfinityDuck.WarningCounter);
     }
 
     [Fact]
-    public void FlockCrowWarnsAndItsCounterWrapsAtFour()
+    public void FourthFlockCrowEndsTheGame()
     {
         Infinity("StateLevel", 1);
         Play.Run("wait 4.1", "hit Flock Crow");
@@ -111,9 +113,11 @@ public class InfinityTests
         Assert.Equal(0, PlayerPrefs.GetInt("CurrentScore"));
 
         InfinityDuck.WarningCounter = 3;
-        Play.Run("wait 13", "hit Flock Crow");
+        Play.Run("wait 13", "hit Flock Crow", "wait 0.1");
         Assert.Equal(0, InfinityDuck.WarningCounter);
-        Assert.False(Play.Active("GameOverPanel"));
+        Assert.True(Play.Active("GameOverPanel"));
+        Assert.False(Play.Active("WarningInfo"));
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]

@@ -43,14 +43,15 @@ public class InfinityDuck : MonoBehaviour {
 		// score or warn twice.
 		if(update == true) {
 			if(tag == "Other") {
-				// Warnings count only outside wave mode. The counter wraps to 0 at 4 here and does
-				// not end the game.
+				// Warnings count only outside wave mode. The fourth resets the counter to 0 and ends
+				// the game.
 				if(GameObject.Find("GamePlay").GetComponent<GamePlay>().waveMode == false) {
 					WarningCounter++;
+					TransitionManager.GetChild("Canvas", "WarningInfo").SetActive(true);
 					if(WarningCounter >= 4) {
 						WarningCounter = 0;
+						GameOver();
 					}
-					TransitionManager.GetChild("Canvas", "WarningInfo").SetActive(true);
 				}
 			}
 			

@@ -55,6 +55,7 @@ public class GamePlay : MonoBehaviour
         Bird.WarningCounter = 0;
         ActivityCrow.WarningCounter = 0;
         Activity.OtherBirdsKilled = 0;
+        InfinityDuck.WarningCounter = 0;
 
         Variable.Reset();
 
