@@ -203,6 +203,7 @@ public class WaveTests
         Play.Run("click FireButton", "wait 0.5");
         Assert.Equal("4 / 95", Play.Text("Bullets"));
         Assert.True(Play.Active("PowerShot(Clone)"));
+        Assert.Equal("FireButtonOff", GameObject.Find("FireButton").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
@@ -229,6 +230,7 @@ public class WaveTests
         Assert.Equal("BulletPurchasePanel", TransitionManager.CurrentScreen);
         Play.Run("click 500Button", "wait 1");
         Assert.True(Play.Active("CoinsPopup"));
+        Assert.Equal(0, Time.timeScale);
         Assert.Equal(499, PlayerPrefs.GetInt("TotalCash"));
         Assert.Equal(0, Play.CurrentGun.Clip);
     }

@@ -102,8 +102,9 @@ public class Transition : MonoBehaviour
 		}
 		else
 		{
-			// Buttons without ButtonTransition always flash their "On" sprite. offSprite stays
-			// null here, so the restore step below sets a null sprite for them.
+			// Buttons without ButtonTransition always flash their "On" sprite, and the restore step
+			// below gives them their "Off" sprite.
+			offSprite=Resources.Load<Sprite>(buttonPath+control+"Off");
 			GameObject.Find(control).GetComponent<Image>().sprite=Resources.Load<Sprite>(buttonPath+control+"On");
 		}
 
@@ -131,8 +132,10 @@ public class Transition : MonoBehaviour
 		}
 	
 		// WaitForSeconds runs on scaled time. If timeScale were left at 0 (paused), the waits
-		// below would never finish and the button would stay disabled. Branches such as
-		// PauseButton pause time again after the waits.
+		// below would never finish and the button would stay disabled. The time scale the press
+		// found is put back after the waits, so a paused game stays paused behind its panel;
+		// branches such as PauseButton and ResumeButton then set their own.
+		float timeScale=Time.timeScale;
 		Time.timeScale=1f;
 
 		yield return new WaitForSeconds(animDelay);
@@ -155,6 +158,7 @@ public class Transition : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds(triggerDelay);
+		Time.timeScale=timeScale;
 
 		// Re-enabled before the action because some actions below (WhistleButton) deactivate the
 		// object, and GameObject.Find cannot locate inactive objects.
