@@ -52,6 +52,17 @@ public class InfinityTests
     }
 
     [Fact]
+    public void ShotFlockGoesWhenItsLastBirdFallsAndTheNextFollows()
+    {
+        Infinity("StateLevel", 1);
+        Play.Run("wait 4.1", "hit Flock Duck 1", "hit Flock Duck 2", "hit Flock Duck 3", "hit Flock Crow", "wait 5.1");
+        Assert.False(Play.Active("Flock(Clone)"));
+        Assert.False(Play.Active("WhistleButton"));
+        Play.Run("wait 5");
+        Assert.True(Play.Active("Flock(Clone)"));
+    }
+
+    [Fact]
     public void HitInfinityDuckScoresAddsTimeAndUnlocksTheNewestStateOnce()
     {
         Infinity("StateLevel", 1, "TotalScore", 10);
@@ -124,7 +135,7 @@ public class InfinityTests
     public void InGameStateButtonRestartsInfinity()
     {
         Infinity("StateLevel", 1, "LastStateUnlocked", 2, "ReturnCode", 3);
-        Play.Run("hit Crow 1", "wait 4.1", "hit Flock Duck 1", "wait 5", "ad");
+        Play.Run("wait 4.1", "hit Flock Duck 1", "wait 4", "hit Crow 1", "ad");
         Assert.Equal("InfinitySelectionPanel", TransitionManager.CurrentScreen);
 
         Play.Run("click GamePlayState (3)", "wait 0.5");
@@ -139,6 +150,9 @@ public class InfinityTests
         Assert.Equal(GameScreen.GamePlay, TransitionManager.CurrentScreen);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("02 : 29", Play.Text("Time"));
+        // The crow shot before the reset flies again and can be shot again.
+        Play.Run("hit Crow 1");
+        Assert.Equal(1, ActivityCrow.WarningCounter);
     }
 
     [Fact]

@@ -31,6 +31,7 @@ public class ActivityCrow : MonoBehaviour, IFlyable {
 		nextTurn = Quaternion.LookRotation (target.transform.position - transform.position); nextTurn.z = 0;
 
 		IsAlive = true;
+		update = true;
 	}
 	void Start () {
 		transform.position = flyingPointA.transform.position;
@@ -107,7 +108,7 @@ public class ActivityCrow : MonoBehaviour, IFlyable {
 				TransitionManager.GetChild("Canvas", "WarningInfo").GetComponent<FadeOut>().GameOver = true;
 			}
 
-			// Nothing here sets update back to true, so only this crow's first bullet hit counts.
+			// Only this crow's first bullet hit counts until Reset brings it back.
 			update = false;
 		}
 	}	

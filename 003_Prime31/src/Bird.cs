@@ -72,16 +72,17 @@ public class Bird : MonoBehaviour
             GetComponent<Rigidbody>().useGravity = true;
             Invoke("gethit", 0);
             death("Duck");
-            // Adds the 8-unit bonus once per bird, even if more bullets hit it.
+            // Adds the 8-unit bonus and takes the duck off the count once per bird, even if more
+            // bullets hit it.
             if (incrTime)
             {
                 GameObject.Find("GamePlay").GetComponent<GamePlay>().IncrementElapsedTimeBy(8);
                 incrTime = false;
-            }
-            Variable.DucksInScene--;
-            if (Variable.DucksInScene <= 0)
-            {
-                Variable.DucksInScene = 0;
+                Variable.DucksInScene--;
+                if (Variable.DucksInScene <= 0)
+                {
+                    Variable.DucksInScene = 0;
+                }
             }
 
         }

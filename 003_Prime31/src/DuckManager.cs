@@ -75,11 +75,13 @@ public class DuckManager : MonoBehaviour
             {
                 int childCount = currentDuckGroup.transform.childCount;
                 
-				// A group with no children left allows a new spawn.
+				// A group with no children left is removed with its whistle and allows a new spawn.
 				if(childCount <= 0)
 				{
 					elapsed = 0;
                     instantiate = true;
+                    WhistleButton.SetActive(false);
+                    Destroy(currentDuckGroup);
 				}
             }
         }
