@@ -47,6 +47,7 @@ namespace Host
             hud.whistle = Resources.Load<Texture2D>("GUI/Whistle");
             hud.warningTex = Resources.Load<Texture2D>("GUI/Warning");
             hud.lakeFinishedPopup = Resources.Load<Texture2D>("GUI/LakeFinished");
+            hud.noCoinnoCashTex = Resources.Load<Texture2D>("GUI/NoCoinNoCash");
             hud.wavePoint1 = points[0];
             hud.wavePoint2 = points[1];
             hud.wavePoint3 = points[2];

@@ -196,9 +196,9 @@ public class OldTests
 
         hud.ShowNoCoinNoCash();
         Play.Run("wait 3.9");
-        Assert.True(Drawn("LakeFinished"));
+        Assert.True(Drawn("NoCoinNoCash"));
         Play.Run("wait 0.2");
-        Assert.False(Drawn("LakeFinished"));
+        Assert.False(Drawn("NoCoinNoCash"));
         Assert.Equal("Gun2", Play.CurrentGun.name);
     }
 

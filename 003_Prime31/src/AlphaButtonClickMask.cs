@@ -42,9 +42,10 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
 		Vector2 local;
 		RectTransformUtility.ScreenPointToLocalPointInRectangle(this._image.rectTransform, sp, eventCamera, out local);
 
-		// local is measured from the pivot. Adding 1 maps it into 0..1 only for a top-right pivot:
-		// local.x = -25 on a width of 100 gives 0.75.
-		Vector2 normalized = new Vector2(1.0F + local.x / this._image.rectTransform.rect.width, 1.0F + local.y / this._image.rectTransform.rect.height);
+		// local is measured from the pivot, and rect's corner lies at -pivot × size from it, so
+		// taking the corner off maps it into 0..1 for any pivot: with a centre pivot, local.x = -25
+		// on a width of 100 gives 0.25.
+		Vector2 normalized = new Vector2((local.x - this._image.rectTransform.rect.x) / this._image.rectTransform.rect.width, (local.y - this._image.rectTransform.rect.y) / this._image.rectTransform.rect.height);
 		Vector2 xy = new Vector2(this._image.sprite.rect.x + normalized.x * this._image.sprite.rect.width,
 								 this._image.sprite.rect.y + normalized.y * this._image.sprite.rect.height);
 		xy.x /= this._image.sprite.texture.width;

@@ -234,7 +234,7 @@ public class GameGUI : MonoBehaviour
             // calls can queue up. The flag stays false once one of them runs.
             Invoke("disabletexture", 3);
         }
-        if (GUI.Button(new Rect(Screen.width * 0.9f, 0, Screen.width * 0.09f, Screen.height * 0.12f), Pauselogo, guiSkin.customStyles[0]))
+        if (GUI.Button(new Rect(Screen.width * 0.9f, 0, Screen.width * 0.09f, Screen.height * 0.12f), Pauselogo, guiSkin.customStyles[0]) && !isPause)
         {
             isPause = true;
             GetComponent<AudioSource>().Pause();
@@ -342,9 +342,8 @@ public class GameGUI : MonoBehaviour
 
             if(noCoinnoCash)
             {
-                // This popup reuses the lake-finished texture and the same layout as the warning
-                // message.
-                GUI.DrawTexture(new Rect(Screen.width * 0.15f, Screen.height * 0.01f, Screen.width * (753f / Screen.width) * 0.5f, Screen.height * (187f / Screen.height) * 0.5f), lakeFinishedPopup);
+                // This popup uses the same layout as the warning message.
+                GUI.DrawTexture(new Rect(Screen.width * 0.15f, Screen.height * 0.01f, Screen.width * (753f / Screen.width) * 0.5f, Screen.height * (187f / Screen.height) * 0.5f), noCoinnoCashTex);
             }
         }
 
@@ -403,7 +402,7 @@ public class GameGUI : MonoBehaviour
         {
             guiTime = Time.time - startTime;
         }
-        else if (PlayerPrefs.GetInt("CurrentScore") > 14 && PlayerPrefs.GetInt("WavePoints") > 1)
+        else if (PlayerPrefs.GetInt("CurrentScore") > 10 && PlayerPrefs.GetInt("WavePoints") > 1)
         {
             guiTime = (Time.time) - (temp);
         }
@@ -418,7 +417,7 @@ public class GameGUI : MonoBehaviour
             displaySeconds = roundedRestSeconds % 60;
             displayMinutes = (int)roundedRestSeconds / 60;
         }
-        else if (roundedRestSeconds == 0 && !isPause && !gunHanddle.CurrentGun.unlocked)
+        else if (roundedRestSeconds <= 0 && !isPause && !gunHanddle.CurrentGun.unlocked)
         {
             isGameOver = true;
             GetComponent<AudioSource>().Pause();
