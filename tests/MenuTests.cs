@@ -20,7 +20,6 @@ public class MenuTests
         Play.Run("click LeaderboardButton", "wait 1", "click StartButton", "wait 1", "click JungleLocked", "wait 1", "click Weapon1Button", "wait 1");
     }
 
-    static string Sprite(string button) { return GameObject.Find(button).GetComponent<Image>().sprite.name; }
 
     [Fact]
     public void SplashGivesWayToTheMainMenuWithCoinsAndScore()
@@ -92,7 +91,7 @@ public class MenuTests
         Play.Run("click StartButton", "wait 1");
         Assert.Equal("MapSelectionPanel", TransitionManager.CurrentScreen);
         Assert.Equal("700", Play.Text("Coins"));
-        Assert.Equal("JungleLocked", Sprite("JungleLocked"));
+        Assert.Equal("JungleLocked", Play.Sprite("JungleLocked"));
         Assert.False(GameObject.Find("JungleLocked").GetComponent<ButtonTransition>().useTransition);
     }
 
@@ -120,7 +119,7 @@ public class MenuTests
         Assert.Equal(100, PlayerPrefs.GetInt("AmmoClip"));
         Assert.Equal("MapSelectionPanel", TransitionManager.CurrentScreen);
         Assert.Equal("500", Play.Text("Coins"));
-        Assert.Equal("JungleUnlockedOff", Sprite("JungleLocked"));
+        Assert.Equal("JungleUnlockedOff", Play.Sprite("JungleLocked"));
     }
 
     [Fact]
@@ -166,7 +165,7 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("TotalCash"));
         Assert.Equal(1, PlayerPrefs.GetInt("Weapon2Unlocked"));
         Assert.Equal(100, PlayerPrefs.GetInt("AmmoClip"));
-        Assert.Equal("Weapon2UnlockedOff", Sprite("Weapon2Locked"));
+        Assert.Equal("Weapon2UnlockedOff", Play.Sprite("Weapon2Locked"));
 
         Play.Run("click Weapon2Locked", "wait 1");
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentWeapon"));
@@ -217,11 +216,11 @@ public class MenuTests
     {
         Menu("LastLevelUnlocked", 2, "CurrentScene", "S1_WaveMode");
         Play.Run("click StartButton", "wait 1", "click LakeUnlocked", "wait 1", "click Weapon1Button", "wait 1");
-        Assert.Equal("Wave2Off", Sprite("Wave2"));
-        Assert.Equal("Wave3Off", Sprite("Wave3"));
+        Assert.Equal("Wave2Off", Play.Sprite("Wave2"));
+        Assert.Equal("Wave3Off", Play.Sprite("Wave3"));
         Assert.True(GameObject.Find("Wave3").GetComponent<Animator>().enabled);
         Assert.False(GameObject.Find("Wave2").GetComponent<Animator>().enabled);
-        Assert.Equal("Wave4Locked", Sprite("Wave4"));
+        Assert.Equal("Wave4Locked", Play.Sprite("Wave4"));
 
         Play.Run("click Wave4", "wait 1");
         Assert.True(Play.Active("LockedWaveInfo"));

@@ -58,4 +58,7 @@ static class Play
     public static Gun CurrentGun { get { return GameObject.FindWithTag("Player").GetComponent<GunHanddle>().CurrentGun; } }
 
     public static string Text(string name) { return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+
+    /// <summary>The name of the sprite the button NAME shows.</summary>
+    public static string Sprite(string button) { return GameObject.Find(button).GetComponent<UnityEngine.UI.Image>().sprite.name; }
 }

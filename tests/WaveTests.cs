@@ -181,7 +181,7 @@ public class WaveTests
         Wave("WaveLevel", 3, "ReturnCode", 1, "LastLevelUnlocked", 1);
         Play.Run("click PauseButton", "wait 1", "ad");
         Assert.Equal("WaveSelectionPanel", TransitionManager.CurrentScreen);
-        Assert.Equal("GamePlayWave3Locked", GameObject.Find("GamePlayWave3").GetComponent<Image>().sprite.name);
+        Assert.Equal("GamePlayWave3Locked", Play.Sprite("GamePlayWave3"));
         Play.Run("click GamePlayWave3", "wait 1");
         Assert.True(Play.Active("LockedWaveInfo"));
 
@@ -203,7 +203,7 @@ public class WaveTests
         Play.Run("click FireButton", "wait 0.5");
         Assert.Equal("4 / 95", Play.Text("Bullets"));
         Assert.True(Play.Active("PowerShot(Clone)"));
-        Assert.Equal("FireButtonOff", GameObject.Find("FireButton").GetComponent<Image>().sprite.name);
+        Assert.Equal("FireButtonOff", Play.Sprite("FireButton"));
     }
 
     [Fact]
