@@ -82,7 +82,7 @@ namespace Host
                 Rule(GameScreen.WeaponSelection, GameScreen.MapSelection),
                 Rule(GameScreen.WeaponPurchase, GameScreen.WeaponSelection),
                 Rule(GameScreen.WaveSelection, GameScreen.WeaponSelection),
-                Rule(GameScreen.InifnitySelection, GameScreen.WeaponSelection),
+                Rule(GameScreen.InfinitySelection, GameScreen.WeaponSelection),
             });
             manager.currentScreen = GameScreen.MainMenu;
             manager.handleBack = true;
@@ -227,7 +227,7 @@ namespace Host
         /// start with.</summary>
         static void StatePanel(string state)
         {
-            GameObject states = Panel(GameScreen.InifnitySelection);
+            GameObject states = Panel(GameScreen.InfinitySelection);
             InfinityUnlocking stateUnlocking = states.AddComponent<InfinityUnlocking>();
             stateUnlocking.buttons = new GameObject[52];
             for (int i = 0; i < 52; i++)

@@ -123,10 +123,10 @@ public class GameGUI : MonoBehaviour
             if (PlayerPrefs.GetInt("CurrentScore") > 10 && PlayerPrefs.GetInt("WavePoints") == 1)
             {
                 Isnext = true;
-                temp = Time.time;
+                waveStartTime = Time.time;
                 // Starting a wave resets the stored pause time, because time paused in the
                 // previous wave no longer applies to the new countdown.
-                PauseEnd = 0;
+                pausedTime = 0;
                 countDownSeconds = 60;
                 wavePoint1.SetActive(false);
                 wavePoint2.SetActive(true);
@@ -141,8 +141,8 @@ public class GameGUI : MonoBehaviour
             if (PlayerPrefs.GetInt("CurrentScore") > 35 && PlayerPrefs.GetInt("WavePoints") == 2)
             {
                 Isnext = true;
-                temp = Time.time;
-                PauseEnd = 0;
+                waveStartTime = Time.time;
+                pausedTime = 0;
                 countDownSeconds = 70;
                 wavePoint1.SetActive(false);
                 wavePoint2.SetActive(false);
@@ -156,8 +156,8 @@ public class GameGUI : MonoBehaviour
             if (PlayerPrefs.GetInt("CurrentScore") > 70 && PlayerPrefs.GetInt("WavePoints") == 3)
             {
                 Isnext = true;
-                temp = Time.time;
-                PauseEnd = 0;
+                waveStartTime = Time.time;
+                pausedTime = 0;
                 countDownSeconds = 70;
                 wavePoint1.SetActive(false);
                 wavePoint2.SetActive(false);
@@ -172,8 +172,8 @@ public class GameGUI : MonoBehaviour
             if (PlayerPrefs.GetInt("CurrentScore") > 120 && PlayerPrefs.GetInt("WavePoints") == 4)
             {
                 Isnext = true;
-                temp = Time.time;
-                PauseEnd = 0;
+                waveStartTime = Time.time;
+                pausedTime = 0;
                 countDownSeconds = 80;
                 wavePoint1.SetActive(false);
                 wavePoint2.SetActive(false);
@@ -188,8 +188,8 @@ public class GameGUI : MonoBehaviour
             if (PlayerPrefs.GetInt("CurrentScore") > 180 && PlayerPrefs.GetInt("WavePoints") == 5)
             {
                 Isnext = true;
-                temp = Time.time;
-                PauseEnd = 0;
+                waveStartTime = Time.time;
+                pausedTime = 0;
                 countDownSeconds = 100;
                 wavePoint1.SetActive(false);
                 wavePoint2.SetActive(false);
@@ -206,8 +206,8 @@ public class GameGUI : MonoBehaviour
             // calls GameOver.
             if (PlayerPrefs.GetInt("CurrentScore") > 255 && PlayerPrefs.GetInt("WavePoints") == 6)
             {
-                temp = Time.time;
-                PauseEnd = 0;
+                waveStartTime = Time.time;
+                pausedTime = 0;
                 countDownSeconds = 120;
                 wavePoint1.SetActive(true);
                 wavePoint2.SetActive(true);
@@ -238,7 +238,7 @@ public class GameGUI : MonoBehaviour
         {
             isPause = true;
             GetComponent<AudioSource>().Pause();
-            PauseStrt = Time.time;
+            pauseStart = Time.time;
         }
 
         if (istexthint == true)
@@ -283,7 +283,7 @@ public class GameGUI : MonoBehaviour
             if (Input.GetKey(KeyCode.Escape))
             {
                 isPause = true;
-                PauseStrt = Time.time;
+                pauseStart = Time.time;
             }
             if (gunHanddle.CurrentGun.unlocked)
             {
@@ -316,12 +316,12 @@ public class GameGUI : MonoBehaviour
                 }
                 if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.7f, Screen.width * 0.5f, Screen.height * 0.2f), string.Empty, coinBullets))
                 {
-                    int ammo = PlayerPrefs.GetInt("TotalCash");
+                    int coins = PlayerPrefs.GetInt("TotalCash");
                     // A refill needs more than 500 cash, so a balance of exactly 500 is refused. A
                     // successful buy costs 500 and adds 100 rounds to Clip.
-                    if (ammo > 500)
+                    if (coins > 500)
                     {
-                        PlayerPrefs.SetInt("TotalCash", ammo - 500);
+                        PlayerPrefs.SetInt("TotalCash", coins - 500);
                         PlayerPrefs.Save();
 
                         gunHanddle.CurrentGun.Clip += 100;
@@ -357,9 +357,9 @@ public class GameGUI : MonoBehaviour
                 print("resum");
                 isPause = false;
                 GetComponent<AudioSource>().Play();
-                // Paused spans add up into PauseEnd, so the countdown adds back all the time spent
+                // Paused spans add up into pausedTime, so the countdown adds back all the time spent
                 // in the pause menu during this wave.
-                PauseEnd = (Time.time - PauseStrt) + PauseEnd;
+                pausedTime = (Time.time - pauseStart) + pausedTime;
             }
             if (GUI.Button(new Rect(Screen.width * 0.42f, Screen.height * 0.45f, Screen.width * 0.3f, Screen.height * 0.24f), string.Empty, guiSkin.customStyles[8]))
             {
@@ -404,11 +404,11 @@ public class GameGUI : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("CurrentScore") > 10 && PlayerPrefs.GetInt("WavePoints") > 1)
         {
-            guiTime = (Time.time) - (temp);
+            guiTime = (Time.time) - (waveStartTime);
         }
         // Remaining time is the wave length minus the elapsed time plus the total paused time. For
         // example, 60 - 25 + 5 gives 40 seconds.
-        restSeconds = (float)(countDownSeconds - guiTime + PauseEnd);
+        restSeconds = (float)(countDownSeconds - guiTime + pausedTime);
         // Ceiling rounding keeps the display from reaching 00:00 until the full time is used up,
         // so 0.2 seconds left still shows as 1.
         roundedRestSeconds = Mathf.CeilToInt(restSeconds);
@@ -500,10 +500,10 @@ public class GameGUI : MonoBehaviour
     private float roundedRestSeconds;
     private float roundedRestSecond;
 
-    private float temp;
+    private float waveStartTime;
 
-    private float PauseStrt;
-    private float PauseEnd;
+    private float pauseStart;
+    private float pausedTime;
 
     public Texture2D bulletPopBG;
     public Texture2D purchaseBulletsTex;

@@ -11,7 +11,7 @@ public class GameScreen
     public static string WeaponSelection = "WeaponSelectionPanel";
     public static string WeaponPurchase = "WeaponPurchasePanel";
     public static string WaveSelection = "WaveSelectionPanel";
-    public static string InifnitySelection = "InfinitySelectionPanel";
+    public static string InfinitySelection = "InfinitySelectionPanel";
     public static string Loading = "LoadingPanel";
     public static string GamePlay = "GamePlay";
     public static string Hud = "HudPanel";

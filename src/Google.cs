@@ -9,11 +9,11 @@ public class Google : MonoBehaviour
     void Start()
     {
         admob.AdCompleted += Admob_AdCompleted;
-        leaderboard.SubmitSucceeded += Leaderboard_LeaderBoard;
+        leaderboard.SubmitSucceeded += Leaderboard_SubmitSucceeded;
 
     }
 
-    void Leaderboard_LeaderBoard(object sender, SubmitSucceededEventArgs e)
+    void Leaderboard_SubmitSucceeded(object sender, SubmitSucceededEventArgs e)
     {
 
     }
@@ -46,7 +46,7 @@ public class Google : MonoBehaviour
         }
         else if (returnCode == 3)
         {
-            TransitionManager.SetActive("Canvas", null, "Canvas", null, GameScreen.InifnitySelection).GetComponent<InfinityUnlocking>().Reload();
+            TransitionManager.SetActive("Canvas", null, "Canvas", null, GameScreen.InfinitySelection).GetComponent<InfinityUnlocking>().Reload();
             TransitionManager.GetChild("Canvas", GameScreen.Hud).SetActive(true);
 
             Time.timeScale = 1;

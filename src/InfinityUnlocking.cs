@@ -28,25 +28,24 @@ public class InfinityUnlocking : MonoBehaviour
 			{
 				for (int i = 0; i < buttons.Length; i++) 
 				{
-					GameObject k = buttons [i];
-					int name = i;
+					GameObject button = buttons [i];
 					// Buttons below the saved count are shown with a still name. The button equal
 					// to it is the newest stage and gets its name animated, and later ones are
 					// hidden. With 3 saved, buttons 0-2 are still and button 3 animates.
-					if (name < PlayerPrefs.GetInt ("LastStateUnlocked")) 
+					if (i < PlayerPrefs.GetInt ("LastStateUnlocked")) 
 					{
-						k.SetActive (true);
-						k.transform.FindChild ("Name").GetComponent<Animator> ().enabled = false;
+						button.SetActive (true);
+						button.transform.FindChild ("Name").GetComponent<Animator> ().enabled = false;
 					}
-					else if (name == PlayerPrefs.GetInt("LastStateUnlocked"))
+					else if (i == PlayerPrefs.GetInt("LastStateUnlocked"))
 					{
-						k.SetActive (true);
-						k.transform.FindChild ("Name").GetComponent<Animator> ().enabled = true;
+						button.SetActive (true);
+						button.transform.FindChild ("Name").GetComponent<Animator> ().enabled = true;
 					} 
 					else
 					{
-						k.SetActive (false);
-						k.transform.FindChild ("Name").GetComponent<Animator> ().enabled = false;
+						button.SetActive (false);
+						button.transform.FindChild ("Name").GetComponent<Animator> ().enabled = false;
 					}
 				}
 			}

@@ -4,7 +4,7 @@ public class PowerShot : MonoBehaviour {
 	public GameObject[] as_Bullets;
 	public GameObject cameraAnim;
 	public GameObject Explo;
-	float speed = 1, elpased;
+	float speed = 1, elapsed;
 	
 	void Start() {
 		Instantiate(Explo, GameObject.FindWithTag("FireSpot").transform.position, Quaternion.identity);
@@ -15,9 +15,9 @@ public class PowerShot : MonoBehaviour {
 	/// AS_Bullet and the camera animation are switched on every frame.
 	/// </summary>
 	void Update() {
-		elpased += Time.deltaTime;
+		elapsed += Time.deltaTime;
 		
-		if(elpased < 3) {
+		if(elapsed < 3) {
 			Move(speed);
 		}
 		else {

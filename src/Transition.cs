@@ -320,7 +320,7 @@ public class Transition : MonoBehaviour
 
 			if(PlayerPrefs.GetString("CurrentScene")=="S2_InfinityMode")
 			{
-				TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.InifnitySelection).GetComponent<InfinityUnlocking>().Reload();
+				TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.InfinitySelection).GetComponent<InfinityUnlocking>().Reload();
 			}
 			else
 				TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.WaveSelection).GetComponent<WaveUnlocking>().Reload();
@@ -337,7 +337,7 @@ public class Transition : MonoBehaviour
 
 				if(PlayerPrefs.GetString("CurrentScene")=="S2_InfinityMode")
 				{
-					TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.InifnitySelection).GetComponent<InfinityUnlocking>().Reload();
+					TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.InfinitySelection).GetComponent<InfinityUnlocking>().Reload();
 				}
 				else
 					TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.WaveSelection).GetComponent<WaveUnlocking>().Reload();
@@ -1021,7 +1021,7 @@ public class Transition : MonoBehaviour
 		{		
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}			
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1037,7 +1037,7 @@ public class Transition : MonoBehaviour
 		{	
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1054,7 +1054,7 @@ public class Transition : MonoBehaviour
 		{	
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1070,7 +1070,7 @@ public class Transition : MonoBehaviour
 		{	
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1086,7 +1086,7 @@ public class Transition : MonoBehaviour
 		{
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1102,7 +1102,7 @@ public class Transition : MonoBehaviour
 		{	
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1118,7 +1118,7 @@ public class Transition : MonoBehaviour
 		{	
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}			
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1134,7 +1134,7 @@ public class Transition : MonoBehaviour
 		{	
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1150,7 +1150,7 @@ public class Transition : MonoBehaviour
 		{		
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1166,7 +1166,7 @@ public class Transition : MonoBehaviour
 		{		
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1182,7 +1182,7 @@ public class Transition : MonoBehaviour
 		{
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1198,7 +1198,7 @@ public class Transition : MonoBehaviour
 		{	
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 			        GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1214,7 +1214,7 @@ public class Transition : MonoBehaviour
 		{
 			if(GameObject.Find(control).GetComponent<Image>().sprite.name == control+"Locked")
 			{
-				TransitionManager.GetChild(GameScreen.InifnitySelection,"LockedStateInfo").SetActive(true);
+				TransitionManager.GetChild(GameScreen.InfinitySelection,"LockedStateInfo").SetActive(true);
 			}	
 			else if(GameObject.Find(control).GetComponent<Image>().sprite.name == "WaveUnlocked" ||
 		        	GameObject.Find(control).GetComponent<Image>().sprite.name == "CurrentWave" ||
@@ -1472,11 +1472,11 @@ public class Transition : MonoBehaviour
 	/// </summary>
 	public void PurchaseBulletPopup()
 	{
-		GameObject bup=TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.Bullet);
-		bup.GetComponent<CoinReload>().Reload();
+		GameObject panel=TransitionManager.SetActive("Canvas",null,"Canvas",null,GameScreen.Bullet);
+		panel.GetComponent<CoinReload>().Reload();
 		
-		bup.transform.FindChild("CoinsPopup").GetComponent<FadeOut>().Reset();
-		bup.transform.FindChild("CoinsPopup").gameObject.SetActive(false);
+		panel.transform.FindChild("CoinsPopup").GetComponent<FadeOut>().Reset();
+		panel.transform.FindChild("CoinsPopup").gameObject.SetActive(false);
 		
 		TransitionManager.TimePause();
 	}	
@@ -1499,12 +1499,12 @@ public class Transition : MonoBehaviour
 	public void ResetInfinity()
 	{
 		
-		GameObject[] dps=GameObject.FindGameObjectsWithTag("DuckGroup");			
-		if(dps.Length>0)
+		GameObject[] duckGroups=GameObject.FindGameObjectsWithTag("DuckGroup");			
+		if(duckGroups.Length>0)
 		{				
-			for(int i=0;i<dps.Length;i++)
+			for(int i=0;i<duckGroups.Length;i++)
 			{
-				Destroy(dps[i]);	
+				Destroy(duckGroups[i]);	
 			}
 		}
 		
