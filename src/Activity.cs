@@ -17,7 +17,7 @@ public class Activity : MonoBehaviour {
 	public void Die() {
 		IsAlive = false;
 
-		((Collider)GetComponent<BoxCollider>()).enabled = false;
+		GetComponent<BoxCollider>().enabled = false;
 		GetComponent<Rigidbody>().useGravity = true;
 		GetComponent<Animation>().clip = deathClip;
 		GetComponent<Animation>().Play();

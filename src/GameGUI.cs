@@ -404,11 +404,11 @@ public class GameGUI : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("CurrentScore") > 10 && PlayerPrefs.GetInt("WavePoints") > 1)
         {
-            guiTime = (Time.time) - (waveStartTime);
+            guiTime = Time.time - waveStartTime;
         }
         // Remaining time is the wave length minus the elapsed time plus the total paused time. For
         // example, 60 - 25 + 5 gives 40 seconds.
-        restSeconds = (float)(countDownSeconds - guiTime + pausedTime);
+        restSeconds = countDownSeconds - guiTime + pausedTime;
         // Ceiling rounding keeps the display from reaching 00:00 until the full time is used up,
         // so 0.2 seconds left still shows as 1.
         roundedRestSeconds = Mathf.CeilToInt(restSeconds);

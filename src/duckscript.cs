@@ -10,7 +10,7 @@ public class duckscript : MonoBehaviour {
 	public virtual void  OnCollisionEnter ( Collision  collision  ){
 		if (collision.other.tag== ( "Bullet"  ) ){
 			GetComponent<Rigidbody>().useGravity = true ;
-			Invoke ( "gethit", (float)(0)) ;
+			Invoke ( "gethit", 0) ;
 			death (  );
 		}
 	}

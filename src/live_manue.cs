@@ -380,7 +380,7 @@ using System.Collections.Generic;
     public virtual int GetHeight(float value)
     {
         float per = (value * 100) / 480;
-        return (int)((float)(Screen.height * per) / 100);
+        return (int)(Screen.height * per / 100);
     }
     /// <summary>
     /// Maps an x value on the 800-wide reference layout to pixels. Example: on a 1600-wide screen,
@@ -389,7 +389,7 @@ using System.Collections.Generic;
     public virtual int GetWidth(float value)
     {
         float per = (value * 100) / 800;
-        return (int)((float)(Screen.width * per) / 100);
+        return (int)(Screen.width * per / 100);
     }
 
 	public virtual void MapMenu(){
@@ -588,8 +588,6 @@ using System.Collections.Generic;
 			Lockbool = false;
 
 		Rect rect = new Rect(x, y, w, h);
-		int width = (int)rect.width;
-		int height = (int)rect.height;
 
 		// The button is drawn in every case, but a click loads the level by its build index only
 		// when the level is unlocked.
