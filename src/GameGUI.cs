@@ -325,9 +325,9 @@ public class GameGUI : MonoBehaviour
                         PlayerPrefs.Save();
 
                         gunHanddle.CurrentGun.Clip += 100;
-                        // Setting gunState to 0 and clearing ranOutOfAmmo closes the popup once
+                        // Setting gunState to Idle and clearing ranOutOfAmmo closes the popup once
                         // the clip is refilled.
-                        gunHanddle.CurrentGun.gunState = 0;
+                        gunHanddle.CurrentGun.gunState = GunState.Idle;
                         ranOutOfAmmo = false;
                     }
 

@@ -69,8 +69,8 @@ public class TransitionManager : MonoBehaviour {
         GetComponent<AudioSource>().playOnAwake = false;
 
         CurrentScreen = currentScreen;
-        // -1 is SleepTimeout.NeverSleep, so the screen never dims during play.
-        Screen.sleepTimeout = -1;
+        // The screen never dims during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     void Start()

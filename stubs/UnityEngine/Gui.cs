@@ -1,6 +1,6 @@
 // Stand-in for the engine's immediate-mode GUI, screen, input and assets (GUI, GUIStyle, GUISkin,
-// Screen, Input, KeyCode, Resources, Texture2D, Sprite): written from the game's calls. Nothing is
-// drawn; art is missing, so textures and sprites are blank placeholders.
+// Screen, SleepTimeout, Input, KeyCode, Resources, Texture2D, Sprite): written from the game's
+// calls. Nothing is drawn; art is missing, so textures and sprites are blank placeholders.
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +11,11 @@ namespace UnityEngine
         public static int width { get { return 800; } }
         public static int height { get { return 480; } }
         public static int sleepTimeout { get; set; }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
     }
 
     public enum KeyCode { C, Delete, Insert, Escape, F12 }
