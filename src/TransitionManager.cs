@@ -83,8 +83,7 @@ public class TransitionManager : MonoBehaviour {
                 {
                     for (int i = 0; i < otherObjects.Length; i++)
                     {
-                        GameObject otherObject = otherObjects[i];
-                        otherObject.SetActive(false);
+                        otherObjects[i].SetActive(false);
                     }
                 }
             }
@@ -168,8 +167,7 @@ public class TransitionManager : MonoBehaviour {
                 bool isException = false;
                 for(int j = 0; j < exceptions.Length; j++)
                 {
-                    string name = exceptions[j];
-                    if (child.name == name)
+                    if (child.name == exceptions[j])
                     {
                         isException = true;
                         break;
