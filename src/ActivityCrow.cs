@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// ActivityCrow. Static, so every crow shares one warning count.
-/// </summary>
 public class ActivityCrow : MonoBehaviour, IFlyable {
 	public float movingSpeed = 50.0f;
 	public float turningSpeed = 1.2f;
@@ -18,6 +15,9 @@ public class ActivityCrow : MonoBehaviour, IFlyable {
 
 	public bool IsAlive { get; set; }
 	private bool update = true;
+	/// <summary>
+	/// Static, so every crow shares one warning count.
+	/// </summary>
 	public static int WarningCounter = 0;
 
 	public void Reset () {
